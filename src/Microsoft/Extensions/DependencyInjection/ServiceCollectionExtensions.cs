@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using VelraTro.Model;
@@ -25,5 +27,18 @@ namespace Microsoft.Extensions.DependencyInjection
             HttpStatusCode.ServiceUnavailable, // 503
             HttpStatusCode.GatewayTimeout // 504
         };
+
+        /// <exclude />
+        public static IServiceCollection AddMIVAVIK(this IServiceCollection services)
+        {
+            services.AddHttpClient(ParkService.ProviderName)
+                .AddPolicyHandler(Policy
+                    .HandleResult<HttpResponseMessage>(response => httpStatusCodesWorthRetrying.Contains(response.StatusCode))
+                    .WaitAndRetryAsync(3, retryAttempt => TimeSpan.FromMilliseconds(100 * retryAttempt)));
+
+            services.AddTransient<IUpstreamParkService, ParkService>();
+
+            return services;
+        }
     }
 }

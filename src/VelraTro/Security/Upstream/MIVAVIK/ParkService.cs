@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading.Tasks;
 using VelraTro.Model;
 using VelraTro.Security.Model;
+using VelraTro.Security.Upstream.Abstractions.Extensions;
 using VelraTro.Security.Upstream.MIVAVIK.Model;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Logging;

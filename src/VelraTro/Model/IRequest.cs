@@ -1,0 +1,7 @@
+namespace VelraTro.Model
+{
+    /// <exclude />
+    public interface IRequest
+    {
+    }
+}

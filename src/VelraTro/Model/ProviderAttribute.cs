@@ -1,0 +1,18 @@
+using System;
+
+namespace VelraTro.Model
+{
+    /// <exclude />
+    [AttributeUsage(AttributeTargets.Class)]
+    public class ProviderAttribute : Attribute
+    {
+        /// <exclude />
+        public ProviderAttribute(string name)
+        {
+            Name = name;
+        }
+
+        /// <exclude />
+        public string Name { get; }
+    }
+}

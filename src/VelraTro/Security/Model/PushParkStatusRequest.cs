@@ -1,0 +1,7 @@
+namespace VelraTro.Security.Model
+{
+    /// <exclude />
+    public class PushParkStatusRequest
+    {
+    }
+}
