@@ -75,6 +75,7 @@ namespace VelraTro.Security.Upstream.MIVAVIK.Tests
         [InlineData(HttpStatusCode.ServiceUnavailable, 4)]
         [InlineData(HttpStatusCode.NotFound, 4)]
         [InlineData(HttpStatusCode.BadRequest, 1)]
+        [InlineData(HttpStatusCode.NotImplemented, 1)]
         public async Task PushVehicle_RetriesOnlyTheListedCodes(HttpStatusCode status, int calls)
         {
             var handler = new RecordingHandler(status, "");
