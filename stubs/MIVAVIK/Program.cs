@@ -12,8 +12,8 @@ app.MapPost("/receive-http/car/basicInfo", (JsonElement body) =>
     foreach (var car in cars)
     {
         Console.WriteLine($"car: {car.GetRawText()}");
-        var carId = car.TryGetProperty("carId", out var id) && id.ValueKind == JsonValueKind.String ? id.GetString() : null;
-        var travelTime = car.TryGetProperty("travelTime", out var time) && time.ValueKind == JsonValueKind.String ? time.GetString() : null;
+        var carId = car.GetProperty("carId").GetString();
+        var travelTime = car.GetProperty("travelTime").GetString();
         if (string.IsNullOrWhiteSpace(carId) || !DateTime.TryParseExact(travelTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out _))
         {
             wrong++;

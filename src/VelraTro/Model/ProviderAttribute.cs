@@ -3,7 +3,6 @@ using System;
 namespace VelraTro.Model
 {
     /// <exclude />
-    [AttributeUsage(AttributeTargets.Class)]
     public class ProviderAttribute : Attribute
     {
         /// <exclude />
