@@ -57,7 +57,7 @@ namespace VelraTro.Security.Upstream.MIVAVIK.Tests
         }
 
         [Fact]
-        public async Task PushVehicle_FailsWithoutARequestOrAReplyBody()
+        public async Task PushVehicle_FailsWithoutARequestOrAJsonReply()
         {
             var handler = new RecordingHandler(HttpStatusCode.OK, "");
             var service = Build(handler);
@@ -69,6 +69,9 @@ namespace VelraTro.Security.Upstream.MIVAVIK.Tests
             }
 
             Assert.Single(handler.Requests);
+
+            var errorPage = await Build(new RecordingHandler(HttpStatusCode.NotImplemented, "<html>501 Not Implemented</html>")).PushVehicleAsync(new PushVehicleItemRequest { License = "A1" }, _auth);
+            Assert.Equal(("00001", false, "请求失败"), (errorPage.Code, errorPage.IsSuccessful, errorPage.Message));
         }
 
         [Theory]

@@ -43,7 +43,7 @@ namespace VelraTro.Security.Upstream.MIVAVIK
         public async Task<UpstreamResult> PushVehicleAsync(PushVehicleItemRequest request, AuthInfo auth)
         {
             // This result is returned unchanged when the request has no value or the reply body is
-            // empty.
+            // empty or not JSON.
             var result = new UpstreamResult { Code = "00001", IsSuccessful = false, Message = "请求失败" };
 
             if (request.HasVal())
@@ -90,11 +90,19 @@ namespace VelraTro.Security.Upstream.MIVAVIK
 
                 if (content.HasVal())
                 {
-                    var response = JsonConvert.DeserializeObject<ResultResponse>(content);
+                    try
+                    {
+                        var response = JsonConvert.DeserializeObject<ResultResponse>(content);
 
-                    _logger.LogInformation($"上传车辆信息结果：{content}");
+                        _logger.LogInformation($"上传车辆信息结果：{content}");
 
-                    result = new UpstreamResult { Code = response.Status.ToString(), IsSuccessful = response.Success, Message = response.Message };
+                        result = new UpstreamResult { Code = response.Status.ToString(), IsSuccessful = response.Success, Message = response.Message };
+                    }
+                    catch (JsonException)
+                    {
+                        // A body that is not the upstream's JSON, such as a gateway's error page,
+                        // leaves the failure result as it is.
+                    }
                 }
             }
 
